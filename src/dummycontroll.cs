@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class dummycontroll : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        var y = CrossInput.vertical;
+        var x = CrossInput.horizontal;
+        // Keeps only the camera's yaw angle, so its pitch and roll never tilt movement.
+        var step = Vector3.Project(Camera.main.transform.eulerAngles, Vector3.up);
+        Debug.Log(step);
+        var x1 = Quaternion.Euler(step) * new Vector3(x, 0, y);
+        transform.forward = x1;
+        
+
+    }
+}
