@@ -1,0 +1,8 @@
+public enum CameraType
+{
+	SmoothFollow,
+	SmoothFollow2,
+	Fixed,
+	Velocity,
+	Orbit
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The flight control that AnimWing.SetWings switches on and off.
+public class FlylayControl : MonoBehaviour
+{
+}
