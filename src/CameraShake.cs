@@ -30,6 +30,7 @@ public class CameraShake : MonoBehaviour
 				// When the shake ends, the last offset is removed so the camera returns to where
 				// it was.
 				transform.Translate(-lpos);
+				lpos = Vector3.zero;
 			}
 		}
 	}

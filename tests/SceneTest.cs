@@ -31,6 +31,11 @@ public abstract class SceneTest
 			Engine.Frame (0.02f);
 	}
 
+	protected static void Near (Vector3 expected, Vector3 actual)
+	{
+		Assert.True ((expected - actual).magnitude < 0.01f, "expected " + expected + ", got " + actual);
+	}
+
 	protected static AudioSource[] Played ()
 	{
 		return Resources.FindObjectsOfTypeAll (typeof(AudioSource)).Cast<AudioSource> ().Where (s => s.isPlaying).ToArray ();
