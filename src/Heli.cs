@@ -64,14 +64,13 @@ public class Heli : MonoBehaviour
 		speed =Vector3.Dot(rigidbody.velocity,transform.forward);
 		Stabilize ();
 		if (flyit) {
-			float angle = 30f;
 			float vel = 75f;
 			float _drag = rigidbody.velocity.magnitude/1000;
 			rigidbody.drag = defdrag + _drag;
 			rigidbody.angularDrag = defangulardrag * Mathf.Abs (vel) / 3.6f;
 			
 			// This leads the up vector by the current spin: for example 1 rad/s gives about 57.3 ×
-			// 30 / 75 ≈ 23 degrees of look-ahead about the spin axis.
+			// 45 / 75 ≈ 34 degrees of look-ahead about the spin axis, with angle at 45.
 			Vector3 origin = Quaternion.AngleAxis (rigidbody.angularVelocity.magnitude * Mathf.Rad2Deg * angle / vel, rigidbody.angularVelocity) * transform.up;
 			Vector3 torqfor = Vector3.Cross (origin, Vector3.up);
 

@@ -79,7 +79,6 @@ public class HeliCar : SimpleLand
 	public override void FixedUpdate ()
 	{
 		if (flyit) {
-			float angle = 30f;
 			float vel = 75f;
 			
 			Vector3 origin = Quaternion.AngleAxis (rigidbody.angularVelocity.magnitude * Mathf.Rad2Deg * angle / vel, rigidbody.angularVelocity) * transform.up;

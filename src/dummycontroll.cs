@@ -15,7 +15,9 @@ public class dummycontroll : MonoBehaviour {
         var step = Vector3.Project(Camera.main.transform.eulerAngles, Vector3.up);
         Debug.Log(step);
         var x1 = Quaternion.Euler(step) * new Vector3(x, 0, y);
-        transform.forward = x1;
+        // With no input held the heading is kept, as a zero direction has none.
+        if (x1.magnitude > 0)
+            transform.forward = x1;
         
 
     }

@@ -62,5 +62,8 @@ public class InputTests : SceneTest
 		Frames (1);
 		Assert.Equal (1, walker.transform.forward.x, 3);
 		Assert.Equal (0, walker.transform.forward.y, 3);
+		CrossInput.SetAxis ("Vertical", 0);
+		Frames (1);
+		Assert.Equal (1, walker.transform.forward.x, 3);
 	}
 }
