@@ -23,15 +23,15 @@ public class NewCamera : MonoBehaviour
 	}
 	void OnEnable ()
 	{
-		GameManager.PlayerChanged+=playewrchange;
+		GameManager.PlayerChanged+=playerchange;
 	}
 
 	void OnDisable ()
 	{
-		GameManager.PlayerChanged-=playewrchange;
+		GameManager.PlayerChanged-=playerchange;
 	}
 	
-	void playewrchange (GameObject Player)
+	void playerchange (GameObject Player)
 	{
 		c_target = GameManager.GetPlayer().transform;
 		rigidbody = c_target.GetComponent<Rigidbody> ();
