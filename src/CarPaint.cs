@@ -3,7 +3,7 @@ using UnityEngine;
 public class CarPaint : MonoBehaviour
 {
 	private Material mat;
-	private bool initalized;
+	private bool initialized;
 	private bool mainpaint;
 	public bool ikirenk=false;
 	public bool changereflection=true;
@@ -12,7 +12,7 @@ public class CarPaint : MonoBehaviour
 	}
 	void Start ()
 	{
-		if (initalized)
+		if (initialized)
 			return;
 		CarPaint c;
 		if(transform.parent!=null)
@@ -29,16 +29,16 @@ public class CarPaint : MonoBehaviour
 		if (GetComponent<MeshRenderer> ()) {
 			mat = GetComponent<MeshRenderer> ().materials [0];
 			if (GetComponent<MeshRenderer> ().materials.Length > 1) {
-				bool _end=false;
+				bool foundbody=false;
 				foreach(Material rr in GetComponent<MeshRenderer> ().materials){
 					// If any material name contains "body", the last such match is used; "paint"
 					// is checked only when no "body" name is found.
 					if(rr.name.ToLower().Contains("body")){
 						mat=rr;
-						_end=true;
+						foundbody=true;
 					}
 				}
-				if(!_end){
+				if(!foundbody){
 					foreach(Material rr in GetComponent<MeshRenderer> ().materials){
 						if(rr.name.ToLower().Contains("paint")){
 							mat=rr;
@@ -47,7 +47,7 @@ public class CarPaint : MonoBehaviour
 				}
 			}
 		}
-		initalized = true;
+		initialized = true;
 	}
 
 	public void SetColor (params object[] parameters)
@@ -57,7 +57,7 @@ public class CarPaint : MonoBehaviour
 		Color col = (Color)(parameters [0]);
 
 
-		if (!initalized)
+		if (!initialized)
 			Start ();
 		if(mat){
 		mat.color = col;
@@ -86,7 +86,7 @@ public class CarPaint : MonoBehaviour
 		Color col = (Color)(parameters [0]);
 
 
-		if (!initalized)
+		if (!initialized)
 			Start ();
 		if(mat){
 			if(ikirenk){
