@@ -33,7 +33,7 @@ public class Heli : MonoBehaviour
 		defdrag=rigidbody.drag;
 		defangulardrag=rigidbody.angularDrag;
 	}
-	Vector3 upup;
+	Vector3 smoothup;
 	void Update () {
 
 		throttle=CrossInput.GetAxis("Throttle");
@@ -47,12 +47,12 @@ public class Heli : MonoBehaviour
 			}
 			// The visual tilt is clamped to plus or minus 0.1, so this term alone moves the
 			// propeller by at most 3 degrees (0.1 × 30).
-			float valval = Mathf.Clamp(transform.forward.y - val*0.8f + vectorel.z*0.1f,-0.1f,0.1f); 
+			float tilt = Mathf.Clamp(transform.forward.y - val*0.8f + vectorel.z*0.1f,-0.1f,0.1f); 
 			int m=1;
 			if(transform.up.y<-0.3f){
 				m=-1;
 			}
-			propeller.localEulerAngles = Vector3.right * (CrossInput.GetAxis("Pitch") * 0.25f * m + valval) * 30;
+			propeller.localEulerAngles = Vector3.right * (CrossInput.GetAxis("Pitch") * 0.25f * m + tilt) * 30;
 			probvisual.Rotate(0, propspeed * 300 * Time.deltaTime, 0);
 			if (charge) {
 				charge.volume = propspeed * 0.05f;
@@ -97,16 +97,12 @@ public class Heli : MonoBehaviour
 			rigidbody.AddForce (transform.right * -vectorel.x * drag, ForceMode.Acceleration);
 			
 			vectorel.Normalize ();
-			Vector3 worldangvel = rigidbody.angularVelocity;
-			angular = (transform.InverseTransformVector (worldangvel));
 
 
 			Vector3 dir2;
 			dir2 = propeller.up;
 			dir2*=sig;
 			
-			float addspeed = 0;
-			addspeed += 15 * throttle;
 			
 			
 			// Lift is aimed at gravity's magnitude so the craft hovers at zero input, and a pitch
@@ -146,8 +142,8 @@ public class Heli : MonoBehaviour
 		// full steering it is 0.3.
 		Vector3 wantedup = Vector3.up*div+transform.right*Mathf.Min(0.5f,Mathf.Abs(speed)/100)*CrossInput.horizontal;
 		
-		upup = Vector3.Lerp (upup,wantedup , Time.deltaTime * 2);
-		Vector3 torqfor = (upup-transform.up);
+		smoothup = Vector3.Lerp (smoothup,wantedup , Time.deltaTime * 2);
+		Vector3 torqfor = (smoothup-transform.up);
 		// Only the part along the local right axis is kept, so this corrects roll only.
 		torqfor =Vector3.Project (torqfor,transform.right);
 		Vector3 vect = torqfor ;

@@ -17,7 +17,7 @@ public class HeliCar : SimpleLand
 
 	bool changing;
 	bool flying;
-	float valval;
+	float tilt;
 	float proprot;
 	Vector3 angular;
 	Vector3 vectorel;
@@ -67,9 +67,9 @@ public class HeliCar : SimpleLand
 		// This runs even on the ground, so the propeller is already spinning when flight begins.
 		propspeed =Mathf.SmoothDamp(propspeed,throttle* 2000,ref propupspeed, 1);
 		if (flyit) {
-			valval = Mathf.Clamp (transform.forward.y - angular.x * 0.8f + vectorel.z * 0.1f, -1, 1); 
-			probback.Rotate (0, valval * 10 * Time.deltaTime, 0, Space.Self);
-			propeller.localEulerAngles = Vector3.right * valval * 15;
+			tilt = Mathf.Clamp (transform.forward.y - angular.x * 0.8f + vectorel.z * 0.1f, -1, 1); 
+			probback.Rotate (0, tilt * 10 * Time.deltaTime, 0, Space.Self);
+			propeller.localEulerAngles = Vector3.right * tilt * 15;
 			probvisual.Rotate (0, propspeed * Time.deltaTime, 0);
 			if (charge) {
 				charge.pitch = 0.8f + propspeed * 0.0003f;
@@ -99,8 +99,6 @@ public class HeliCar : SimpleLand
 			angular = (transform.InverseTransformVector (rigidbody.angularVelocity));
 			vectorel = transform.InverseTransformVector (rigidbody.velocity).normalized;
 			
-			Vector3 worldangvel = rigidbody.angularVelocity;
-			angular = (transform.InverseTransformVector (worldangvel));
 
 
 
