@@ -12,12 +12,12 @@ public class dummycontroll : MonoBehaviour {
         var y = CrossInput.vertical;
         var x = CrossInput.horizontal;
         // Keeps only the camera's yaw angle, so its pitch and roll never tilt movement.
-        var step = Vector3.Project(Camera.main.transform.eulerAngles, Vector3.up);
-        Debug.Log(step);
-        var x1 = Quaternion.Euler(step) * new Vector3(x, 0, y);
+        var yaw = Vector3.Project(Camera.main.transform.eulerAngles, Vector3.up);
+        Debug.Log(yaw);
+        var direction = Quaternion.Euler(yaw) * new Vector3(x, 0, y);
         // With no input held the heading is kept, as a zero direction has none.
-        if (x1.magnitude > 0)
-            transform.forward = x1;
+        if (direction.magnitude > 0)
+            transform.forward = direction;
         
 
     }
