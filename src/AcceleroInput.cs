@@ -23,8 +23,8 @@ public class AcceleroInput : MonoBehaviour
 	/// </summary>
 	void calibrateAccelerometer (object[] obj){
 		wantedDeadzone = Input.acceleration;
-		Quaternion rotateQuaternion  = Quaternion.FromToRotation(new Vector3(0,0,-1), wantedDeadzone);
-		Matrix4x4 matrix = Matrix4x4.TRS( Vector3.zero, rotateQuaternion, new Vector3(1, 1, 1));
+		Quaternion rotateQuaternion  = Quaternion.FromToRotation(Vector3.back, wantedDeadzone);
+		Matrix4x4 matrix = Matrix4x4.TRS( Vector3.zero, rotateQuaternion, Vector3.one);
 		calibrationMatrix = matrix.inverse;
 		Debug.Log ("calibarating");
 	}
@@ -34,8 +34,7 @@ public class AcceleroInput : MonoBehaviour
 	Vector3 getAccelerometer(Vector3 accelerator)
 	{
 		
-		Vector3 accel = this.calibrationMatrix.MultiplyVector(accelerator);
-		return accel;
+		return this.calibrationMatrix.MultiplyVector(accelerator);
 	}
 	
 	// Use this for initialization
